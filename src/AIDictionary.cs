@@ -20,8 +20,8 @@ public partial class AIDictionary: MonoBehaviour {
     private class BadDictionary {
         /// <summary>
         /// Builds a fresh list on every call, and the caller owns it, so changes to the result
-        /// never reach later calls. The entries keep the order they are added in here. A new entry
-        /// is matched only when it appears in exactly the spelling and case used here.
+        /// never reach later calls. The entries keep the order they are added in here. An entry is
+        /// matched in this spelling, whatever its case.
         /// </summary>
         public List<string> GetAllDirtyWords() {
 
@@ -282,6 +282,30 @@ public partial class AIDictionary: MonoBehaviour {
         /// </summary>
         public Dictionary1() { 
             dict1 = GetAllScrabbleWords();
+        }
+
+        /// <summary>
+        /// Builds new lists on every call from the letter methods, indexed by word length up to the
+        /// longest word, every index holding a list. Words of the screening list are left out
+        /// whatever their case.
+        /// </summary>
+        private List<string>[] GetAllScrabbleWords() {
+            List<string> words = new List<string>();
+            LettersE(words);
+            LettersF(words);
+
+            HashSet<string> dirtyWords = new HashSet<string>(new BadDictionary().GetAllDirtyWords(), System.StringComparer.OrdinalIgnoreCase);
+            int longest = 0;
+            foreach (string word in words)
+                longest = System.Math.Max(longest, word.Length);
+
+            List<string>[] dict = new List<string>[longest + 1];
+            for (int i = 0; i < dict.Length; i++)
+                dict[i] = new List<string>();
+            foreach (string word in words)
+                if (!dirtyWords.Contains(word))
+                    dict[word.Length].Add(word);
+            return dict;
         }
 
         /// <summary>

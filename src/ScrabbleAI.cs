@@ -252,12 +252,14 @@ public class ScrabbleAI : MonoBehaviour
 
         // Counts hand letters drawn for this word only. Example: a hand with one 'e' cannot fill
         // two open cells that both need 'e'.
+        // Cell i takes s[lftst], as in the loop above.
         tempAlphabet = new int[1000];
-        for (int i = 0; i < wrd.size; i++)
+        lftst = (dfst == 1) ? 0 : wrd.size - 1;
+        for (int i = 0; i < wrd.size; i++, lftst += dfst)
         {
-            if (isLetter(s[i]) && !isLetter(wrd.word[i]))
+            if (isLetter(s[lftst]) && !isLetter(wrd.word[i]))
             {
-                int ch = s[i];
+                int ch = s[lftst];
                 tempAlphabet[ch]++;
 
                 if (tempAlphabet[ch] > availAlphabet[ch])

@@ -1,0 +1,5 @@
+public enum AIPassOrPlay
+{
+    Pass,
+    Play
+}

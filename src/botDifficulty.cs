@@ -1,0 +1,6 @@
+public enum botDifficulty
+{
+    Easy,
+    Average,
+    Smart
+}

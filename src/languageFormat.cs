@@ -1,0 +1,5 @@
+public enum languageFormat
+{
+    LTR,
+    RTL
+}
