@@ -1,0 +1,55 @@
+using System;
+using UnityEngine;
+
+/// <summary>The Scrabble bot: ScrabbleAI added with the editor's Reset and started by the loop.</summary>
+public class ScrabbleScene
+{
+    public ScrabbleAI bot;
+
+    public ScrabbleScene()
+    {
+        bot = Program.Add<ScrabbleAI>("Scrabble Bot");
+        bot.gameObject.SendMessage("Reset");
+        Engine.Frame(0.02f);
+    }
+
+    public static readonly string[] Board =
+    {
+        "100001000001",
+        "020000002020",
+        "0020feed0200",
+        "000200002000",
+        "000020020000",
+        "102001200201",
+        "000002200000",
+        "000020020000",
+        "000200002000",
+        "002000000200",
+        "020000000020",
+        "100001000001"
+    };
+
+    public void Move(string hand, botDifficulty difficulty, languageFormat format)
+    {
+        bot.boardInput = Board;
+        bot.handInput = hand;
+        bot.difficultyInput = difficulty;
+        bot.langFormatInput = format;
+        bot.recalculateOutput();
+        Console.WriteLine($"{difficulty} {format}, hand {hand}: {bot.AIDecisionOutput} {bot.wordUsedOutput}, letters {bot.lettersUsedOutput}");
+    }
+
+    public static void Run()
+    {
+        ScrabbleScene s = new ScrabbleScene();
+        Console.WriteLine(string.Join(Environment.NewLine, Board));
+        s.Move("artsfle", botDifficulty.Easy, languageFormat.LTR);
+        s.Move("artsfle", botDifficulty.Smart, languageFormat.LTR);
+        Console.WriteLine(string.Join(Environment.NewLine, s.bot.boardOutput));
+        s.Move("artsfle", botDifficulty.Average, languageFormat.RTL);
+        s.Move("qqq", botDifficulty.Smart, languageFormat.LTR);
+        AIDictionary dictionary = new AIDictionary();
+        var lists = dictionary.getEnglishDictionary();
+        Console.WriteLine($"word lists: {lists.Length} lengths, {lists[2].Count} of 2 letters, {lists[12].Count} of 12, fresh on each call {lists[5] != dictionary.getEnglishDictionary()[5]}");
+    }
+}
