@@ -11,23 +11,11 @@ public class ScrabbleScene
         bot = Program.Add<ScrabbleAI>("Scrabble Bot");
         bot.gameObject.SendMessage("Reset");
         Engine.Frame(0.02f);
+        Board = bot.boardInput;
     }
 
-    public static readonly string[] Board =
-    {
-        "100001000001",
-        "020000002020",
-        "0020feed0200",
-        "000200002000",
-        "000020020000",
-        "102001200201",
-        "000002200000",
-        "000020020000",
-        "000200002000",
-        "002000000200",
-        "020000000020",
-        "100001000001"
-    };
+    /// <summary>The board that the bot starts with, before any move.</summary>
+    public string[] Board;
 
     public void Move(string hand, botDifficulty difficulty, languageFormat format)
     {
@@ -42,7 +30,7 @@ public class ScrabbleScene
     public static void Run()
     {
         ScrabbleScene s = new ScrabbleScene();
-        Console.WriteLine(string.Join(Environment.NewLine, Board));
+        Console.WriteLine(string.Join(Environment.NewLine, s.Board));
         s.Move("artsfle", botDifficulty.Easy, languageFormat.LTR);
         s.Move("artsfle", botDifficulty.Smart, languageFormat.LTR);
         Console.WriteLine(string.Join(Environment.NewLine, s.bot.boardOutput));

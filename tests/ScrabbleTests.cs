@@ -31,22 +31,23 @@ public class ScrabbleTests : SceneTest
     [Fact]
     public void BotPlacesAWordFromItsHand()
     {
+        string[] board = (string[])s.Board.Clone();
         s.Move("artsfle", botDifficulty.Smart, languageFormat.LTR);
         Assert.Equal(AIPassOrPlay.Play, s.bot.AIDecisionOutput);
-        Assert.Equal("feeders", s.bot.wordUsedOutput);
-        Assert.Equal("ers", s.bot.lettersUsedOutput);
-        Assert.Equal("0020feeders0", s.bot.boardOutput[2]);
-        Assert.Equal("0020feed0200", s.bot.boardInput[2]);
-        Assert.Equal(ScrabbleScene.Board.Where((row, i) => i != 2), s.bot.boardOutput.Where((row, i) => i != 2));
+        Assert.Equal("falters", s.bot.wordUsedOutput);
+        Assert.Equal("flters", s.bot.lettersUsedOutput);
+        Assert.Equal("falters", string.Concat(s.bot.boardOutput.Skip(1).Take(7).Select(row => row[4])));
+        Assert.Equal(board, s.bot.boardInput);
+        Assert.Equal(board.Select(row => row.Remove(4, 1)), s.bot.boardOutput.Select(row => row.Remove(4, 1)));
     }
 
     [Fact]
     public void EasyTakesTheLowestValueAndSmartTheHighest()
     {
         s.Move("artsfle", botDifficulty.Easy, languageFormat.LTR);
-        Assert.Equal("ef", s.bot.wordUsedOutput);
+        Assert.Equal("eta", s.bot.wordUsedOutput);
         s.Move("artsfle", botDifficulty.Smart, languageFormat.LTR);
-        Assert.Equal("feeders", s.bot.wordUsedOutput);
+        Assert.Equal("falters", s.bot.wordUsedOutput);
     }
 
     [Fact]
@@ -54,7 +55,7 @@ public class ScrabbleTests : SceneTest
     {
         s.Move("qqq", botDifficulty.Average, languageFormat.LTR);
         Assert.Equal(AIPassOrPlay.Pass, s.bot.AIDecisionOutput);
-        Assert.Equal(ScrabbleScene.Board, s.bot.boardOutput);
+        Assert.Equal(s.Board, s.bot.boardOutput);
     }
 
     [Fact]

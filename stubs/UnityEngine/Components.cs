@@ -67,7 +67,8 @@ namespace UnityEngine
     {
         /// <summary>The first Camera on an active object tagged "MainCamera".</summary>
         public static Camera main =>
-            GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
+            Engine.scene.Where(g => g.tag == "MainCamera" && g.activeInHierarchy)
+                .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);
     }
 
     public class Material : Object
