@@ -230,7 +230,7 @@ public class ScrabbleAI : MonoBehaviour
 
     /// <summary>
     /// True when s agrees with every tile already in the spot and the hand can supply the other
-    /// letters. For RTL vertical spots, the first loop reads s from its end.
+    /// letters. For RTL vertical spots, both loops read s from its end.
     /// </summary>
     bool match(string s)
     {
@@ -251,8 +251,7 @@ public class ScrabbleAI : MonoBehaviour
         }
 
         // Counts hand letters drawn for this word only. Example: a hand with one 'e' cannot fill
-        // two open cells that both need 'e'.
-        // Cell i takes s[lftst], as in the loop above.
+        // two open cells that both need 'e'. Cell i takes s[lftst], as in the loop above.
         tempAlphabet = new int[1000];
         lftst = (dfst == 1) ? 0 : wrd.size - 1;
         for (int i = 0; i < wrd.size; i++, lftst += dfst)
