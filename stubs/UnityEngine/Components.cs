@@ -67,8 +67,7 @@ namespace UnityEngine
     {
         /// <summary>The first Camera on an active object tagged "MainCamera".</summary>
         public static Camera main =>
-            Engine.scene.Where(g => g.tag == "MainCamera" && g.activeInHierarchy)
-                .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+            Engine.Tagged("MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);
     }
 
     public class Material : Object

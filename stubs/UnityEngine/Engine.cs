@@ -76,6 +76,10 @@ namespace UnityEngine
                 build();
         }
 
+        /// <summary>The scene's active objects that carry the tag, in the order they were made.</summary>
+        internal static IEnumerable<GameObject> Tagged(string tag) =>
+            scene.Where(g => g.tag == tag && g.activeInHierarchy);
+
         static List<MonoBehaviour> Live() =>
             scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 

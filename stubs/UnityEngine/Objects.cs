@@ -107,8 +107,7 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
-        public static GameObject FindGameObjectWithTag(string tag) =>
-            Engine.scene.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
+        public static GameObject FindGameObjectWithTag(string tag) => Engine.Tagged(tag).FirstOrDefault();
 
         /// <summary>Calls the named method on each script, starting it as a coroutine where it is one.</summary>
         public void SendMessage(string methodName)
