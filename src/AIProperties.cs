@@ -200,6 +200,7 @@ public class AIProperties : MonoBehaviour
                 }
                 dir.y = 0;
                 control.Move(dir * speed);
+                return;
             }
             else
             {

@@ -116,10 +116,10 @@ public class PlayerMovement : MonoBehaviour
         moveDirection = transform.TransformDirection(moveDirection);
         moveDirection *= speed;
 
-        // Plays only the attack. The cooldown is reset in setShadowTimeStart, so holding Jump
-        // replays this every frame until that runs.
+        // Plays only the attack, and empties the horn so that holding Jump attacks once.
         if (Input.GetButton("Jump") && delayLeft >= delayMax)
         {
+            delayLeft = 0;
 			attackSound.Play();
             GetComponent<Animator>().Play("Attack");
             demAnim.SetTrigger("attack");

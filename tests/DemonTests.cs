@@ -131,8 +131,11 @@ public class DemonTests : SceneTest
         Engine.Frame(0.02f);
         Assert.False(s.player.attackSound.isPlaying);
         Program.RunFor(1.6f);
-        Assert.True(s.player.hornFill.fillAmount >= 1f);
         Assert.True(s.player.attackSound.isPlaying);
+        s.player.attackSound.Stop();
+        Engine.Frame(0.02f);
+        Assert.False(s.player.attackSound.isPlaying);
+        Assert.InRange(s.player.hornFill.fillAmount, 0f, 0.1f);
     }
 
     [Fact]
@@ -247,10 +250,10 @@ public class DemonTests : SceneTest
         Assert.Equal(5.5f, s.Distance, 4);
         s.creatureObject.transform.position = new Vector3(0f, 0f, 8f);
         Engine.Frame(0.02f);
-        Assert.Equal(7.9f, s.Distance, 4);
+        Assert.Equal(7.95f, s.Distance, 4);
         s.creatureObject.transform.position = new Vector3(0f, 0f, 3f);
         Engine.Frame(0.02f);
-        Assert.Equal(3.1f, s.Distance, 4);
+        Assert.Equal(3.05f, s.Distance, 4);
     }
 
     [Fact]
