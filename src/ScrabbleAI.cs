@@ -172,8 +172,7 @@ public class ScrabbleAI : MonoBehaviour
 
         dictionaryInitializer();
 
-        // Stays empty until calcStartPoint finds a tile. The search indexes it, so the board needs
-        // at least one letter.
+        // Stays empty until calcStartPoint finds a tile; the search then has no spot to try.
         startingPoint = new int[0];
 
     }
@@ -426,8 +425,10 @@ public class ScrabbleAI : MonoBehaviour
 
         normal = new List<wordSpot>();
         bonus = new List<wordSpot>();
+        wrd = new wordSpot();
 
-        DFSPositions(startingPoint[0], startingPoint[1], sz);
+        if (startingPoint.Length > 0)
+            DFSPositions(startingPoint[0], startingPoint[1], sz);
 
         List<wordSpot> searchWordsFirst;
 
@@ -599,7 +600,7 @@ public class ScrabbleAI : MonoBehaviour
     {
         // The hand counts are rebuilt from the new hand at once.
         boardInput = boardInp; handInput = handInp; setAvailAlphabet();
-        langFormatInput = langF;
+        difficultyInput = diff; langFormatInput = langF;
     }
 
     /// <summary>

@@ -59,6 +59,17 @@ public class ScrabbleTests : SceneTest
     }
 
     [Fact]
+    public void ABoardWithNoTilesPasses()
+    {
+        Move(Board(), "artsfle", botDifficulty.Average);
+        Assert.Equal(AIPassOrPlay.Pass, s.bot.AIDecisionOutput);
+        s.Move("artsfle", botDifficulty.Average, languageFormat.LTR);
+        Move(Board(), "artsfle", botDifficulty.Average);
+        Assert.Equal(AIPassOrPlay.Pass, s.bot.AIDecisionOutput);
+        Assert.Equal(Board(), s.bot.boardOutput);
+    }
+
+    [Fact]
     public void OneETileCannotFillTwoCellsThatNeedE()
     {
         string[] board = Board((5, "00000f000000"));
