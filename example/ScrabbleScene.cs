@@ -17,9 +17,10 @@ public class ScrabbleScene
     /// <summary>The board that the bot starts with, before any move.</summary>
     public string[] Board;
 
-    public void Move(string hand, botDifficulty difficulty, languageFormat format)
+    /// <summary>One move of the bot on the given board, or on its starting board.</summary>
+    public void Move(string hand, botDifficulty difficulty, languageFormat format, string[] board = null)
     {
-        bot.boardInput = Board;
+        bot.boardInput = board ?? Board;
         bot.handInput = hand;
         bot.difficultyInput = difficulty;
         bot.langFormatInput = format;

@@ -19,15 +19,6 @@ public class ScrabbleTests : SceneTest
         return board;
     }
 
-    void Move(string[] board, string hand, botDifficulty difficulty, languageFormat format = languageFormat.LTR)
-    {
-        s.bot.boardInput = board;
-        s.bot.handInput = hand;
-        s.bot.difficultyInput = difficulty;
-        s.bot.langFormatInput = format;
-        s.bot.recalculateOutput();
-    }
-
     [Fact]
     public void BotPlacesAWordFromItsHand()
     {
@@ -61,10 +52,10 @@ public class ScrabbleTests : SceneTest
     [Fact]
     public void ABoardWithNoTilesPasses()
     {
-        Move(Board(), "artsfle", botDifficulty.Average);
+        s.Move("artsfle", botDifficulty.Average, languageFormat.LTR, Board());
         Assert.Equal(AIPassOrPlay.Pass, s.bot.AIDecisionOutput);
         s.Move("artsfle", botDifficulty.Average, languageFormat.LTR);
-        Move(Board(), "artsfle", botDifficulty.Average);
+        s.Move("artsfle", botDifficulty.Average, languageFormat.LTR, Board());
         Assert.Equal(AIPassOrPlay.Pass, s.bot.AIDecisionOutput);
         Assert.Equal(Board(), s.bot.boardOutput);
     }
@@ -73,18 +64,18 @@ public class ScrabbleTests : SceneTest
     public void OneETileCannotFillTwoCellsThatNeedE()
     {
         string[] board = Board((5, "00000f000000"));
-        Move(board, "e", botDifficulty.Smart);
+        s.Move("e", botDifficulty.Smart, languageFormat.LTR, board);
         Assert.Equal("e", s.bot.lettersUsedOutput);
-        Move(board, "ee", botDifficulty.Smart);
+        s.Move("ee", botDifficulty.Smart, languageFormat.LTR, board);
         Assert.Equal("ee", s.bot.lettersUsedOutput);
     }
 
     [Fact]
     public void NoSpotRunsIntoATileBesideIt()
     {
-        Move(Board((4, "000001000000"), (5, "00001f0q0000"), (6, "000001000000")), "e", botDifficulty.Smart);
+        s.Move("e", botDifficulty.Smart, languageFormat.LTR, Board((4, "000001000000"), (5, "00001f0q0000"), (6, "000001000000")));
         Assert.Equal(AIPassOrPlay.Pass, s.bot.AIDecisionOutput);
-        Move(Board((5, "00001f100000"), (6, "000000q00000")), "e", botDifficulty.Smart);
+        s.Move("e", botDifficulty.Smart, languageFormat.LTR, Board((5, "00001f100000"), (6, "000000q00000")));
         Assert.Equal(AIPassOrPlay.Play, s.bot.AIDecisionOutput);
         Assert.Equal('e', s.bot.boardOutput[4][5]);
     }
@@ -93,9 +84,9 @@ public class ScrabbleTests : SceneTest
     public void RightToLeftPlacesOnlyTilesFromTheHand()
     {
         string[] board = Board((5, "00001f100000"));
-        Move(board, "f", botDifficulty.Smart, languageFormat.RTL);
+        s.Move("f", botDifficulty.Smart, languageFormat.RTL, board);
         Assert.Equal(AIPassOrPlay.Pass, s.bot.AIDecisionOutput);
-        Move(board, "e", botDifficulty.Smart, languageFormat.RTL);
+        s.Move("e", botDifficulty.Smart, languageFormat.RTL, board);
         Assert.Equal("fe", s.bot.wordUsedOutput);
         Assert.Equal('e', s.bot.boardOutput[4][5]);
     }
