@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public partial class AIDictionary : MonoBehaviour {
-    public partial class Dictionary1 {
+    public partial class ScrabbleDictionary {
         /// <summary>
         /// Appends the built-in words that begin with "e" to the list passed in. It only adds
         /// entries: it never clears the list, never checks for duplicates, and never removes

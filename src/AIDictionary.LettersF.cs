@@ -4,7 +4,7 @@ using UnityEngine;
 public partial class AIDictionary : MonoBehaviour
 {
 
-	public partial class Dictionary1
+	public partial class ScrabbleDictionary
 	{
 		/// <summary>
 		/// Appends every word beginning with 'f' to the end of the list the caller passes in.

@@ -3,15 +3,15 @@ using UnityEngine;
 
 public partial class AIDictionary: MonoBehaviour {
     /// <summary>
-    /// Each call constructs a new Dictionary1, and its constructor calls GetAllScrabbleWords again,
-    /// so the full word lists are rebuilt on every call. Callers that need the lists more than once
+    /// Each call constructs a new ScrabbleDictionary, and its constructor calls GetAllScrabbleWords
+    /// again, so the full word lists are rebuilt on every call. Callers that need the lists more than once
     /// should keep the returned array rather than calling this repeatedly.
     /// </summary>
     public List<string>[] getEnglishDictionary() {
-        // The array comes straight from GASW2, so this method adds no copying or filtering of its
-        // own.
-        Dictionary1 d = new Dictionary1();
-        return d.GASW2();
+        // The array comes straight from GetWordsByLength, so this method adds no copying or
+        // filtering of its own.
+        ScrabbleDictionary d = new ScrabbleDictionary();
+        return d.GetWordsByLength();
     }
 
     /// <summary>
@@ -270,18 +270,18 @@ public partial class AIDictionary: MonoBehaviour {
         }
     }
 
-    public partial class Dictionary1 {
+    public partial class ScrabbleDictionary {
         /// <summary>
-        /// Set once in the constructor and never reassigned in this class, so every GASW2 call on
-        /// an instance returns the same array.
+        /// Set once in the constructor and never reassigned in this class, so every GetWordsByLength
+        /// call on an instance returns the same array.
         /// </summary>
-        private List<string>[] dict1;
+        private List<string>[] wordsByLength;
         /// <summary>
         /// All loading happens here, so creating an instance costs as much as GetAllScrabbleWords
         /// does. If that call throws, no instance is created.
         /// </summary>
-        public Dictionary1() { 
-            dict1 = GetAllScrabbleWords();
+        public ScrabbleDictionary() { 
+            wordsByLength = GetAllScrabbleWords();
         }
 
         /// <summary>
@@ -310,11 +310,11 @@ public partial class AIDictionary: MonoBehaviour {
 
         /// <summary>
         /// Returns the stored array itself, not a copy. Changing any of its lists changes what
-        /// later callers of this same instance see. A new Dictionary1 instance gets its own array
-        /// from GetAllScrabbleWords.
+        /// later callers of this same instance see. A new ScrabbleDictionary instance gets its own
+        /// array from GetAllScrabbleWords.
         /// </summary>
-        public List<string>[] GASW2() {
-            return dict1;
+        public List<string>[] GetWordsByLength() {
+            return wordsByLength;
         }
     }
 }
