@@ -233,31 +233,31 @@ public class ScrabbleAI : MonoBehaviour
     /// </summary>
     bool match(string s)
     {
-        int dfst = 1;
-        int lftst = 0;
+        int letterStep = 1;
+        int letterIndex = 0;
 
         if (langFormatInput == languageFormat.RTL && wrd.dy == 1)
         {
-            lftst = wrd.size - 1;
-            dfst = -1;
+            letterIndex = wrd.size - 1;
+            letterStep = -1;
         }
 
         for (int i = 0; i < wrd.size; i++)
         {
-            if (isLetter(wrd.word[i]) && wrd.word[i] != s[lftst])
+            if (isLetter(wrd.word[i]) && wrd.word[i] != s[letterIndex])
                 return false;
-            lftst += dfst;
+            letterIndex += letterStep;
         }
 
         // Counts hand letters drawn for this word only. Example: a hand with one 'e' cannot fill
-        // two open cells that both need 'e'. Cell i takes s[lftst], as in the loop above.
+        // two open cells that both need 'e'. Cell i takes s[letterIndex], as in the loop above.
         tempAlphabet = new int[1000];
-        lftst = (dfst == 1) ? 0 : wrd.size - 1;
-        for (int i = 0; i < wrd.size; i++, lftst += dfst)
+        letterIndex = (letterStep == 1) ? 0 : wrd.size - 1;
+        for (int i = 0; i < wrd.size; i++, letterIndex += letterStep)
         {
-            if (isLetter(s[lftst]) && !isLetter(wrd.word[i]))
+            if (isLetter(s[letterIndex]) && !isLetter(wrd.word[i]))
             {
-                int ch = s[lftst];
+                int ch = s[letterIndex];
                 tempAlphabet[ch]++;
 
                 if (tempAlphabet[ch] > availAlphabet[ch])
@@ -273,21 +273,21 @@ public class ScrabbleAI : MonoBehaviour
     /// </summary>
     int getWordSpotType()
     {
-        int foundUnavailableTile = 0;
+        int foundBonusTile = 0;
 
         if (!isOutOfBounds(wrd.startX, wrd.startY) && !isOutOfBounds(wrd.endX, wrd.endY))
         {
             for (int i = 0, x = wrd.startX, y = wrd.startY; i < wrd.size; i++)
             {
                 if (boardInput[y][x] == '2')
-                    foundUnavailableTile = 1;
+                    foundBonusTile = 1;
                 if (boardInput[y][x] == '1')
                     return 0;
 
                 x += wrd.dx;
                 y += wrd.dy;
             }
-            return 1 + foundUnavailableTile;
+            return 1 + foundBonusTile;
         }
         return 0;
     }
@@ -347,7 +347,7 @@ public class ScrabbleAI : MonoBehaviour
                 {
                     wrd.word = s.ToCharArray();
                     wrd.valid = true;
-                    wrd.wordValue = scoreValue(new string(wrd.word));
+                    wrd.wordValue = scoreValue(s);
                     break;
                 }
             }
@@ -364,8 +364,6 @@ public class ScrabbleAI : MonoBehaviour
     /// </summary>
     void checkPosition(int x, int y, int sz)
     {
-        int cnt = 0;
-
         for (int ux = x - sz + 1; ux <= x; ux++)
         {
             wrd = new wordSpot(ux, y, ux + sz - 1, y, sz);
@@ -379,7 +377,6 @@ public class ScrabbleAI : MonoBehaviour
             }
         }
 
-        cnt = 0;
         for (int uy = y - sz + 1; uy <= y; uy++)
         {
             wrd = new wordSpot(x, uy, x, uy + sz - 1, sz);
@@ -391,7 +388,6 @@ public class ScrabbleAI : MonoBehaviour
             {
                 wrd.bonustype = 2;
                 bonus.Add(new wordSpot(wrd));
-                cnt++;
             }
 
         }
@@ -458,15 +454,15 @@ public class ScrabbleAI : MonoBehaviour
 
     void outputAnswer(wordSpot ws)
     {
-        int dfst = 1;
-        int lftst = 0;
+        int letterStep = 1;
+        int letterIndex = 0;
 
         if (langFormatInput == languageFormat.RTL)
         {
             if (ws.dy == 1)
             {
-                lftst = ws.size - 1;
-                dfst = -1;
+                letterIndex = ws.size - 1;
+                letterStep = -1;
             }
         }
 
@@ -481,13 +477,13 @@ public class ScrabbleAI : MonoBehaviour
         {
             if (!isChar(x, y))
             {
-                replaceBoardChar(ws.word[lftst], x, y);
-                lettersUsedOutputChars[j++] = ws.word[lftst];
+                replaceBoardChar(ws.word[letterIndex], x, y);
+                lettersUsedOutputChars[j++] = ws.word[letterIndex];
             }
 
             x += ws.dx;
             y += ws.dy;
-            lftst += dfst;
+            letterIndex += letterStep;
         }
         lettersUsedOutput = new string(lettersUsedOutputChars);
     }
@@ -559,8 +555,8 @@ public class ScrabbleAI : MonoBehaviour
 
         for (int i = 0; i < 8; i++)
         {
-            // 97 is 'a', so this picks 8 random lowercase letters.
-            temp[i] = (char)(Random.Range(0, 26) + 97);
+            // Picks 8 random lowercase letters.
+            temp[i] = (char)(Random.Range(0, 26) + 'a');
         }
 
         handInput = new string(temp);
@@ -582,9 +578,7 @@ public class ScrabbleAI : MonoBehaviour
         }
         
         setAvailAlphabet();
-        bool res = false;
-
-        res = lookForAnswerBasedOnDifficulty();
+        bool res = lookForAnswerBasedOnDifficulty();
 
         if (!res)
         {
