@@ -131,7 +131,7 @@ public class AIProperties : MonoBehaviour
     {
         CharacterController control = GetComponent<CharacterController>();
         // Drained fraction, e.g. lifeTotal 5 and livesLeft 2 give 0.6.
-        percentage.fillAmount = (float)(lifeTotal - livesLeft) / (float)lifeTotal;
+        percentage.fillAmount = (float)(lifeTotal - livesLeft) / lifeTotal;
         transform.LookAt(transform.position + dir);
         setAudios();
         // At zero lives the creature stops moving and attacking, but still faces dir and updates

@@ -38,12 +38,11 @@ public class PlayerMovement : MonoBehaviour
     public static PlayerMovement demon;
     void Start()
     {
-        debugInt = 0;
+        shadowPhase = 0;
         // Creatures reach the player through this static.
         demon = this;
 
         isWalking = false;
-        timeShadow = 1.1f;
         timeShadow = .3f;//0.34 max
         isStart = true;
 
@@ -62,7 +61,7 @@ public class PlayerMovement : MonoBehaviour
 
 
 	bool isWalking;
-    int debugInt;
+    int shadowPhase;
     void Update()
     {
 		
@@ -76,7 +75,7 @@ public class PlayerMovement : MonoBehaviour
         if (isStart)
         {
             isStart = false;
-            transform.GetChild(0).transform.GetComponent<SphereMaskPPController>().radius = radiusStart;
+            transform.GetChild(0).GetComponent<SphereMaskPPController>().radius = radiusStart;
 
         }
         CharacterController control = GetComponent<CharacterController>();
@@ -130,29 +129,29 @@ public class PlayerMovement : MonoBehaviour
         if (timeShadowStart <= 0.2)
         {
             // Opening ramp: ×5 maps 0–0.2 s onto 0–1, radiusStart to radiusEnd.
-            transform.GetChild(0).transform.
+            transform.GetChild(0).
                 GetComponent<SphereMaskPPController>().radius =
                 Mathf.Lerp(radiusStart, radiusEnd, timeShadowStart*5f);
             timeShadowStart += Time.deltaTime;
-            debugInt = 1;
+            shadowPhase = 1;
         }
         if (timeShadow <= 0.34)
         {
 
-            transform.GetChild(0).transform.
+            transform.GetChild(0).
                 GetComponent<SphereMaskPPController>().radius =
                 Mathf.Lerp(radiusEnd, radiusStart, timeShadow*3.0f);
             timeShadow += Time.deltaTime;
             // hitframe stays true from playLightning until setShadowTime rewinds timeShadow.
             hitframe = false;
-            debugInt = 2;
+            shadowPhase = 2;
         }
-        // debugInt 2 marks that the closing ramp ran, so the radius is zeroed once when it ends.
-        if (timeShadow > 0.34 && debugInt == 2)
+        // shadowPhase 2 marks that the closing ramp ran, so the radius is zeroed once when it ends.
+        if (timeShadow > 0.34 && shadowPhase == 2)
         {
-            transform.GetChild(0).transform.
+            transform.GetChild(0).
                 GetComponent<SphereMaskPPController>().radius = 0;
-            debugInt = 0;
+            shadowPhase = 0;
         }
 
 

@@ -13,6 +13,6 @@ public class cameraRotation : MonoBehaviour
     void Update()
     {
         // Keeps the main camera aimed at this object's parent.
-        Camera.main.transform.LookAt(transform.parent.transform);
+        Camera.main.transform.LookAt(transform.parent);
     }
 }
