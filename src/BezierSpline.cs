@@ -32,29 +32,28 @@ public class BezierSpline : MonoBehaviour {
     {
         // Points come as 3n+1 for n curves. Example: 7 points give 2 curves, s 0.5, and t 0.75
         // maps to curve 1 at local t 0.5.
-        int i = (points.Length-1) / 3 ;
-        float step = 1f / steps;
-        float s = 1f / i;
+        int curveCount = (points.Length-1) / 3 ;
+        float s = 1f / curveCount;
 
-        int count_ = (int)(t / s);
+        int curve = (int)(t / s);
         // t of 1 would index past the last curve, so it maps to the last curve at local t 1.
         if (t == 1)
-            count_--;
-        t = (t - (count_) * (s)) / s;        
-        return transform.TransformPoint(Bezier.GetPoint(points[(3 * count_) + 0], points[(3 * count_) + 1], points[(3 * count_) + 2], points[(3 * count_) + 3], t));
+            curve--;
+        t = (t - curve * s) / s;        
+        return transform.TransformPoint(Bezier.GetPoint(points[(3 * curve) + 0], points[(3 * curve) + 1], points[(3 * curve) + 2], points[(3 * curve) + 3], t));
     }
 
     public Vector3 GetVelocity(float t)
     {
-        int i = (points.Length - 1) / 3;
+        int curveCount = (points.Length - 1) / 3;
         
-        float s = 1f / i;
+        float s = 1f / curveCount;
 
-        int count_ = (int)(t / s);
+        int curve = (int)(t / s);
         if (t == 1)
-            count_--;
-        t = (t - (count_) * (s)) / s;
-        return transform.TransformPoint(Bezier.GetFirstDerivative(points[(3 * count_) + 0], points[(3 * count_) + 1], points[(3 * count_) + 2], points[(3 * count_) + 3], t)) - transform.position;
+            curve--;
+        t = (t - curve * s) / s;
+        return transform.TransformPoint(Bezier.GetFirstDerivative(points[(3 * curve) + 0], points[(3 * curve) + 1], points[(3 * curve) + 2], points[(3 * curve) + 3], t)) - transform.position;
     }
 
 

@@ -12,7 +12,7 @@ public class cubeVisualEquations : MonoBehaviour {
     public float size = 1f;
     int step;
 
-    int stepi;
+    int frameCount;
 
     [Range(10, 100)]
     public int camZDistance = 50;
@@ -22,7 +22,7 @@ public class cubeVisualEquations : MonoBehaviour {
 
     // Use this for initialization
     void Start() {
-        stepi = 0;
+        frameCount = 0;
         camTrans = cam.transform;
         for (int i = 0; i < point.Length; i++)
         {
@@ -34,9 +34,10 @@ public class cubeVisualEquations : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        // stepi grows every frame, shifting the sine phase by size per frame so the wave scrolls.
-        step = -resolution / 2 + stepi;
-        stepi++;
+        // frameCount grows every frame, shifting the sine phase by size per frame so the wave
+        // scrolls.
+        step = -resolution / 2 + frameCount;
+        frameCount++;
         // Camera distance grows with resolution and size. Example: resolution 50, size 1 and
         // camZDistance 50 give z −50.
         cam.transform.position = new Vector3(camTrans.position.x, camTrans.position.y, -camZDistance*size*resolution/50);
@@ -53,7 +54,7 @@ public class cubeVisualEquations : MonoBehaviour {
                 point[i].localScale = Vector3.one * size;
             }
             else
-                point[i].localScale = Vector3.one * 0f;
+                point[i].localScale = Vector3.zero;
         }
     }
 }
