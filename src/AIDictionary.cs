@@ -4,8 +4,8 @@ using UnityEngine;
 public partial class AIDictionary: MonoBehaviour {
     /// <summary>
     /// Each call constructs a new ScrabbleDictionary, and its constructor calls GetAllScrabbleWords
-    /// again, so the full word lists are rebuilt on every call. Callers that need the lists more than once
-    /// should keep the returned array rather than calling this repeatedly.
+    /// again, so the full word lists are rebuilt on every call. Callers that need the lists more
+    /// than once should keep the returned array rather than calling this repeatedly.
     /// </summary>
     public List<string>[] getEnglishDictionary() {
         // The array comes straight from GetWordsByLength, so this method adds no copying or
