@@ -48,7 +48,7 @@ public class cubeVisualEquations : MonoBehaviour {
         {
             if (i < resolution)
             {
-                float x = (i + -resolution / 2) * size;
+                float x = (i - resolution / 2) * size;
                 float z = (i + step) * size;
                 point[i].localPosition = new Vector3(x, Mathf.Sin(z), 0f);
                 point[i].localScale = Vector3.one * size;
