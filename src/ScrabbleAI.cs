@@ -241,6 +241,7 @@ public class ScrabbleAI : MonoBehaviour
             letterIndex = wrd.size - 1;
             letterStep = -1;
         }
+        int firstLetterIndex = letterIndex;
 
         for (int i = 0; i < wrd.size; i++)
         {
@@ -252,7 +253,7 @@ public class ScrabbleAI : MonoBehaviour
         // Counts hand letters drawn for this word only. Example: a hand with one 'e' cannot fill
         // two open cells that both need 'e'. Cell i takes s[letterIndex], as in the loop above.
         tempAlphabet = new int[1000];
-        letterIndex = (letterStep == 1) ? 0 : wrd.size - 1;
+        letterIndex = firstLetterIndex;
         for (int i = 0; i < wrd.size; i++, letterIndex += letterStep)
         {
             if (isLetter(s[letterIndex]) && !isLetter(wrd.word[i]))
